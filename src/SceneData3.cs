@@ -31,7 +31,7 @@ public class SceneData3 : LessonManager
     {
         // The two pacer tags checked here share one Sensitivity control; every other pacer has a
         // separate ASenseKnob.
-        if(pacerController.pacerBox.tag == "Medtronic5388" || pacerController.pacerBox.tag == "m5392") 
+        if(pacerController.pacerBox.tag == "Selnoza" || pacerController.pacerBox.tag == "m5392") 
         {
             ActivateGameObject("Sensitivity", DownKnobHint);
         }
@@ -47,7 +47,7 @@ public class SceneData3 : LessonManager
 
     public void hint3()
     {
-        if(pacerController.pacerBox.tag == "Medtronic5388") 
+        if(pacerController.pacerBox.tag == "Selnoza") 
         {
             ActivateGameObject("Buttons", selectButtonHint);
             ActivateGameObject("Sensitivity", DownKnobHint);
@@ -102,7 +102,7 @@ public class SceneData3 : LessonManager
 
         // On the two shared-control pacers the ventricular knob is "SenseKnob"; elsewhere it is
         // "VSenseKnob".
-        if(pacerController.pacerBox.tag == "Medtronic5388" || pacerController.pacerBox.tag == "m5392") {
+        if(pacerController.pacerBox.tag == "Selnoza" || pacerController.pacerBox.tag == "m5392") {
             senseKnob = GameObject.Find("SenseKnob").GetComponent<UI_Knob>();
             if(!senseKnob) { Debug.Log("no sense knob found"); }
 
