@@ -61,8 +61,8 @@ public static class Scenes
         AddSlider(canvas, "Slider", 0.5f, 2, 1.6f).onValueChanged.AddPersistentListener(value => pacerController.ScalePacer());
 
         PacerImpulseGraphic impulseGraphic = Add<PacerImpulseGraphic>(canvas, "PacerImpulseGraphic");
-        impulseGraphic.AGroup = Add<Transform>(impulseGraphic.gameObject, "AGroup").gameObject;
-        impulseGraphic.VGroup = Add<Transform>(impulseGraphic.gameObject, "VGroup").gameObject;
+        impulseGraphic.AGroup = Child(impulseGraphic.gameObject, "AGroup");
+        impulseGraphic.VGroup = Child(impulseGraphic.gameObject, "VGroup");
         impulseGraphic.gameObject.SetActive(false);
 
         PauseButton pauseButton = Add<PauseButton>(canvas, "PauseButton");
@@ -114,18 +114,18 @@ public static class Scenes
     private static GameObject Pacer(string tag, params string[] selectButtons)
     {
         GameObject pacer = new GameObject(tag) { tag = tag };
-        Add<UI_Knob>(Add<Transform>(pacer, "Rate").gameObject, "PacerRateKnob").transform.position = new Vector3(100, 0);
-        Add<UI_Knob>(Add<Transform>(pacer, "AOutput").gameObject, "AOutputKnob");
-        Add<UI_Knob>(Add<Transform>(pacer, "VOutput").gameObject, "VOutputKnob");
+        Add<UI_Knob>(Child(pacer, "Rate"), "PacerRateKnob").transform.position = new Vector3(100, 0);
+        Add<UI_Knob>(Child(pacer, "AOutput"), "AOutputKnob");
+        Add<UI_Knob>(Child(pacer, "VOutput"), "VOutputKnob");
         if (tag == "Reocor")
         {
             foreach (string knob in new[] { "ASenseKnob", "VSenseKnob", "Mode" }) { Add<UI_Knob>(pacer, knob); }
             return pacer;
         }
-        Add<UI_Knob>(Add<Transform>(pacer, "Sensitivity").gameObject, "SenseKnob");
-        GameObject buttons = Add<Transform>(pacer, "Buttons").gameObject;
-        GameObject aSenseCoverPanel = Add<Transform>(pacer, "ASenseCoverPanel").gameObject;
-        GameObject vSenseCoverPanel = Add<Transform>(pacer, "VSenseCoverPanel").gameObject;
+        Add<UI_Knob>(Child(pacer, "Sensitivity"), "SenseKnob");
+        GameObject buttons = Child(pacer, "Buttons");
+        GameObject aSenseCoverPanel = Child(pacer, "ASenseCoverPanel");
+        GameObject vSenseCoverPanel = Child(pacer, "VSenseCoverPanel");
         aSenseCoverPanel.SetActive(false);
         foreach (string name in selectButtons)
         {
@@ -143,12 +143,18 @@ public static class Scenes
         return new GameObject(name) { build = build };
     }
 
-    // a new object of that name under the parent, with that component
-    private static T Add<T>(GameObject parent, string name) where T : Component
+    // a new object of that name under the parent
+    private static GameObject Child(GameObject parent, string name)
     {
         GameObject gameObject = new GameObject(name);
         if (parent) { gameObject.transform.SetParent(parent.transform); }
-        return typeof(T) == typeof(Transform) ? (T)(Component)gameObject.transform : gameObject.AddComponent<T>();
+        return gameObject;
+    }
+
+    // a new object of that name under the parent, with that component
+    private static T Add<T>(GameObject parent, string name) where T : Component
+    {
+        return Child(parent, name).AddComponent<T>();
     }
 
     private static Slider AddSlider(GameObject parent, string name, float minValue, float maxValue, float value)

@@ -38,8 +38,11 @@ namespace UnityEngine
             {
                 gameObject.transform.SetParent(null);
                 Player.roots.Remove(gameObject);
-                foreach (Component component in gameObject.Hierarchy(true).SelectMany(g => g.components)) { component.destroyed = true; }
-                foreach (GameObject child in gameObject.Hierarchy(true)) { child.destroyed = true; }
+                foreach (GameObject part in gameObject.Hierarchy(true).ToArray())
+                {
+                    part.destroyed = true;
+                    part.components.ForEach(component => component.destroyed = true);
+                }
             }
             else
             {
@@ -201,7 +204,6 @@ namespace UnityEngine
         public static void LoadScene(params GameObject[] newRoots)
         {
             foreach (GameObject root in roots.ToArray()) { Object.Destroy(root); }
-            scheduled.Clear();
             roots.AddRange(newRoots);
             foreach (GameObject root in newRoots) { Awaken(root); }
         }
