@@ -83,13 +83,15 @@ public class HeartControls : MonoBehaviour
         hrSlider.value = ekgTest.saNodeRate;
         vEscapeSlider.value = ekgTest.vEscapeRate;
         
-        // threshold sliders
+        // threshold sliders (the a slider's handler also writes vThreshold from its slider, so it is read first)
+        int vThreshold = ekgTest.vThreshold;
         aThresholdSlider.value = ekgTest.aThreshold;
-        vThresholdSlider.value = ekgTest.vThreshold;
+        vThresholdSlider.value = vThreshold;
         
-        // amp sliders
+        // amp sliders (likewise for vAmplitude)
+        int vAmplitude = ekgTest.vAmplitude;
         aAmpSlider.value = ekgTest.aAmplitude;
-        vAmpSlider.value = ekgTest.vAmplitude;
+        vAmpSlider.value = vAmplitude;
     }
     
     // set the HR text initialized from EKGTest component

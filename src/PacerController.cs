@@ -258,14 +258,10 @@ public class PacerController : MonoBehaviour
     public void KnobSenseValue() {
         if (!selectbutton.aSenseCoverPanel.activeSelf) {
             aSensitivity = (float) System.Math.Round(ConvertKnobValue(senseKnob.knobValue, aSenseMin, aSenseMax),1);
-            // The slider runs the other way from the value: sensitivity 2 puts the slider at 8,
-            // assuming the 0 to 10 range.
-            aSenseSlider.value = 10f - aSensitivity;
+            aSenseSlider.value = aSensitivity;
         } else if (!selectbutton.vSenseCoverPanel.activeSelf) {
             vSensitivity = (float) System.Math.Round(ConvertKnobValue(senseKnob.knobValue, vSenseMin, vSenseMax),1);
-            // Same inversion for the 0 to 20 ventricular range: sensitivity 5 puts the slider at
-            // 15.
-            vSenseSlider.value = 20f - vSensitivity;
+            vSenseSlider.value = vSensitivity;
         }
         UpdateSenseSlidersText();
     }

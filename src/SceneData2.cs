@@ -44,8 +44,6 @@ public class SceneData2 : LessonManager {
         hintButtonText.text = "Ready!";
         string question = "A-amplitude threshold for capturing P-waves in this case is";
         string validate = "Good Job! it took approx. 5mA to capture P waves in this patient";
-        // AddListener adds to the listeners already there, so running this again puts a second
-        // quiz handler on the same button.
         hintButton.onClick.AddListener(() => DisplayQuizBox(question, validate, "1mA", "5mA", "15mA", "AnswerButton1"));
     }
 
@@ -53,6 +51,8 @@ public class SceneData2 : LessonManager {
         hintButtonText.text = "Ready!";
         string question = "V-amplitude threshold for capturing QRS complexes in this case is";
         string validate = " Good Job! it took approx. 8mA to capture QRS complexes for this patient.";
+        // Clears the A-amplitude quiz added in PreLesson3, so the Ready button opens only this one.
+        hintButton.onClick.RemoveAllListeners();
         hintButton.onClick.AddListener(() => DisplayQuizBox(question, validate, "1mA", "8mA", "25mA", "AnswerButton1"));
     }
 

@@ -136,6 +136,11 @@ public class JobTests
     [Fact]
     public void HeartControlsSetTheHeartAndTheirTexts()
     {
+        // heart values other than the sliders' own survive Start
+        Scenes.LoadLesson(typeof(SceneDataTemplate));
+        (Heart.aThreshold, Heart.vThreshold, Heart.aAmplitude, Heart.vAmplitude) = (7, 12, 4, 9);
+        Player.Frame();
+        Assert.Equal((7, 12, 4, 9), (Heart.aThreshold, Heart.vThreshold, Heart.aAmplitude, Heart.vAmplitude));
         Host.Start("Selnoza", "Template");
         Assert.Equal("60", TextOf("HRText"));
         Run("slider HR_Slider 90", "slider VEscapeSlider 30", "slider AThresholdSlider 7.5", "slider VAmpSlider 12", "toggle 3rdDegreeToggle on");
