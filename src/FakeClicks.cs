@@ -22,7 +22,7 @@ public class FakeClicks : MonoBehaviour
         PointerEventData pointerData = new PointerEventData(EventSystem.current);
 
         // set starting position
-        pointerData.position = new Vector2((float)0, (float)0);
+        pointerData.position = new Vector2(0, 0);
         
         // execute the pointer enter event (pointerEventData)
         knob._canDrag = true;
@@ -45,7 +45,7 @@ public class FakeClicks : MonoBehaviour
         knob._canDrag = true;
         // The same pointerData is reused, so the drag moves from (0,0) to (50,50) in screen
         // pixels.
-        pointerData.position = new Vector2((float) 50, (float) 50);
+        pointerData.position = new Vector2(50, 50);
         ExecuteEvents.Execute<IDragHandler>(
             knob.gameObject,
             pointerData,

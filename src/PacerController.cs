@@ -205,13 +205,12 @@ public class PacerController : MonoBehaviour
         // "CreatePacer" creates the selected pacer tool by instantiating a copy of the
         // prefab pacer graphic and setting the parent to the scene screen. Also, the
         // graphic is scaled up on wide screens.
-        pacerBox = Instantiate(pacer, transform.position, Quaternion.identity) as GameObject;
+        pacerBox = Instantiate(pacer, transform.position, Quaternion.identity);
         // Wide screens get a 1.6 scale, while narrower ones keep the prefab's own scale.
         if (Screen.width >= 1000) { 
             pacerBox.transform.localScale = new Vector3(1.6f, 1.6f);
             Debug.Log("pacer scaled");
         }
-        Vector3 localTransform = pacerBox.transform.localScale;
 
         // Parenting happens after scaling, so the 1.6 is applied while the graphic has no parent.
         pacerBox.transform.SetParent(transform);
@@ -234,7 +233,7 @@ public class PacerController : MonoBehaviour
         // The cast truncates, so with a 30 to 100 range a knob at 0.5 gives 65, and any fraction
         // is dropped rather than rounded.
         pacerRate = (int)ConvertKnobValue(pacerRateKnob.knobValue, rateMin, rateMax);
-        pacerRateSlider.value = (int)pacerRate;
+        pacerRateSlider.value = pacerRate;
         UpdateRateText();
     }
 
