@@ -20,9 +20,9 @@ public class PauseButton : MonoBehaviour
     }
 
     public float DoTax(float donateValue, float income) {
-        float savings = YearlyTax(0.0f, 0.0f, income);
-        float incomeWD = YearlyTax(0.0f, donateValue, income);
-        float result = savings - incomeWD;
+        float paidWithoutDonation = YearlyTax(0.0f, 0.0f, income);
+        float paidWithDonation = YearlyTax(0.0f, donateValue, income);
+        float result = paidWithoutDonation - paidWithDonation;
         Debug.Log("SAVINGS W/ " + donateValue + " donated = " + result);
         return result;
     }
@@ -41,7 +41,6 @@ public class PauseButton : MonoBehaviour
         fedTaxWit = 0.0f;
         savings = 0.0f;
         float STDDEDUCTION = 6.0f;
-        float fedMod = 0.22f;
         float SSWithheld = socialWages - ( (socialWages) * SSTax) - STDDEDUCTION;
         /*Donation strategy, cannot donate more than half of AGI, direct method.*/
          float totalPaid;
