@@ -5,21 +5,21 @@ using UnityEngine;
 public class DestroyObject : MonoBehaviour
 {
     // manager to grab clicked lesson from
-    private LessonTextManager lessonManager;
+    private LessonTextManager lessonTextManager;
 
     private void Start()
     {
         // Every instance finds the same manager, so DestroyMe removes the clone it last showed,
         // not necessarily the object holding this script.
-        lessonManager = GameObject.Find("LessonTextManager").GetComponent<LessonTextManager>();
+        lessonTextManager = GameObject.Find("LessonTextManager").GetComponent<LessonTextManager>();
     }
 
-    // when this function is called, we want to destroy through the lesson manager
+    // when this function is called, we want to destroy through the lesson text manager
     // because for some reason, calling Destroy from inside the script on itself doesn't work
     // so it's less code anyways.
     public void DestroyMe()
     {
-        // destroys the lesson clone held by the lesson manager.
-        Destroy(lessonManager.lessonClone);
+        // destroys the lesson clone held by the lesson text manager.
+        Destroy(lessonTextManager.lessonClone);
     }
 }
