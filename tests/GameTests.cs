@@ -10,10 +10,10 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// The game's jobs, played as the example host plays them: the menu click, then commands on the
+/// The game's features, played as the example host plays them: the menu click, then commands on the
 /// stand-in lesson scene, each followed by a frame.
 /// </summary>
-public class JobTests
+public class GameTests
 {
     private static PacerController Pacer => UnityEngine.Object.FindObjectOfType<PacerController>();
     private static EKGTest Heart => UnityEngine.Object.FindObjectOfType<EKGTest>();
